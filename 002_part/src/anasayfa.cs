@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class anasayfa : MonoBehaviour
+{
+    public GUITexture img_start;
+    public GUITexture img_free;
+    public GUITexture img_more;
+    public GUITexture img_exit;
+    public GUITexture img_arka;
+    public GUIText txtloading;
+    public GameObject banergizle;
+    public float genislik;
+    public bool durum;
+    public int say;
+
+    public anasayfa()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // Touch handling runs only on device builds, so in the editor the buttons do nothing.
+        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            Touch[] touches = Input.touches;
+            int i = 0;
+            for (int length = touches.Length; i < length; i++)
+            {
+                Touch touch = touches[i];
+                if (img_start.HitTest(touch.position) && touch.phase == TouchPhase.Began)
+                {
+                    // Runs just before the scene load.
+                    banergizle.active = true;
+                    Application.LoadLevel("main_menu");
+                }
+
+                // The checks are independent ifs, so overlapping textures could trigger more than
+                // one action for a single touch.
+                if (img_free.HitTest(touch.position) && touch.phase == TouchPhase.Began)
+                {
+                    Application.OpenURL("market://details?id=com.example.freegame");
+                }
+
+                if (img_more.HitTest(touch.position) && touch.phase == TouchPhase.Began)
+                {
+                    Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio");
+                }
+
+                if (img_exit.HitTest(touch.position) && touch.phase == TouchPhase.Began)
+                {
+                    Application.Quit();
+                }
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
