@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -11,9 +10,10 @@ public class LevelManager : MonoBehaviour
 {
     /// <summary>
     /// Seconds left on the countdown. The star rating reads this value, so a higher number means a
-    /// faster run.
+    /// faster run. A value set in the inspector replaces this default of 30 when the object is
+    /// loaded.
     /// </summary>
-    public int time;
+    public int time = 30;
     /// <summary>
     /// Minimum seconds left for three stars. Keep it at or above timeFor2Stars, or the two-star
     /// band can never be reached.
@@ -35,14 +35,6 @@ public class LevelManager : MonoBehaviour
     public static int nextLevel;
     public bool karar;
 
-    /// <summary>
-    /// A value set in the inspector replaces this default of 30 when the object is loaded.
-    /// </summary>
-    public LevelManager()
-    {
-        time = 30;
-    }
-
     public virtual void Awake()
     {
         // Applies to the whole application, not just this level.
@@ -60,25 +52,25 @@ public class LevelManager : MonoBehaviour
         // Copies the inspector choice into the static so other scripts see this level's rule.
         requireTrailerToWin = romorkgereklimi;
         // Only the English branches below can run while this stays "eng".
-        string s = "eng";
+        string language = "eng";
         if (!requireTrailerToWin)
         {
-            if (s == "eng")
+            if (language == "eng")
                 GUITask.text = "Task: Park in the parking zone";
-            else if (s == "tr")
+            else if (language == "tr")
                 GUITask.text = "Gorev: Park alanina park etmek";
-            else if (s == "ru")
+            else if (language == "ru")
                 GUITask.text = "Задача: Парк в зоне парковки";
-            else if (s == "alman")
+            else if (language == "alman")
                 GUITask.text = "Aufgabe: Park in der Parkzone";
         }
-        else if (s == "eng")
+        else if (language == "eng")
             GUITask.text = "Task: Attach the trailer";
-        else if (s == "tr")
+        else if (language == "tr")
             GUITask.text = "Gorev: Romork'u baglamak";
-        else if (s == "ru")
+        else if (language == "ru")
             GUITask.text = "Задача: Прикрепите трейлер";
-        else if (s == "alman")
+        else if (language == "alman")
             GUITask.text = "Aufgabe: Bringen Sie den Trailer";
     }
 
@@ -93,221 +85,221 @@ public class LevelManager : MonoBehaviour
         tcamera.SetActive(false);
         // The level id comes from the scene name, so the number after the first underscore must be
         // the level number. For example, "Level_5" gives 5, so nextLevel is 6.
-        int num = int.Parse(LevelId(Application.loadedLevelName));
-        nextLevel = num + 1;
+        int levelId = int.Parse(LevelId(Application.loadedLevelName));
+        nextLevel = levelId + 1;
         gameEnded = true;
         // Ratings go by time left. With thresholds of 20 and 10, finishing with 15 seconds left
         // gives two stars and finishing with 9 gives one.
         if (time >= timeFor3Stars)
         {
-            // num2 is the id minus one, so id 5 gives 4, which writes "level5star". Ids outside 1
-            // to 27 match no branch, so no rating is saved, but the stars image and label are
-            // still shown.
-            int num2 = num - 1;
-            if (num2 == 0)
+            // levelIndex is the id minus one, so id 5 gives 4, which writes "level5star". Ids
+            // outside 1 to 27 match no branch, so no rating is saved, but the stars image and label
+            // are still shown.
+            int levelIndex = levelId - 1;
+            if (levelIndex == 0)
                 PlayerPrefs.SetString("level1star", "3");
-            else if (num2 == 1)
+            else if (levelIndex == 1)
                 PlayerPrefs.SetString("level2star", "3");
-            else if (num2 == 2)
+            else if (levelIndex == 2)
                 PlayerPrefs.SetString("level3star", "3");
-            else if (num2 == 3)
+            else if (levelIndex == 3)
                 PlayerPrefs.SetString("level4star", "3");
-            else if (num2 == 4)
+            else if (levelIndex == 4)
                 PlayerPrefs.SetString("level5star", "3");
-            else if (num2 == 5)
+            else if (levelIndex == 5)
                 PlayerPrefs.SetString("level6star", "3");
-            else if (num2 == 6)
+            else if (levelIndex == 6)
                 PlayerPrefs.SetString("level7star", "3");
-            else if (num2 == 7)
+            else if (levelIndex == 7)
                 PlayerPrefs.SetString("level8star", "3");
-            else if (num2 == 8)
+            else if (levelIndex == 8)
                 PlayerPrefs.SetString("level9star", "3");
-            else if (num2 == 9)
+            else if (levelIndex == 9)
                 PlayerPrefs.SetString("level10star", "3");
-            else if (num2 == 10)
+            else if (levelIndex == 10)
                 PlayerPrefs.SetString("level11star", "3");
-            else if (num2 == 11)
+            else if (levelIndex == 11)
                 PlayerPrefs.SetString("level12star", "3");
-            else if (num2 == 12)
+            else if (levelIndex == 12)
                 PlayerPrefs.SetString("level13star", "3");
-            else if (num2 == 13)
+            else if (levelIndex == 13)
                 PlayerPrefs.SetString("level14star", "3");
-            else if (num2 == 14)
+            else if (levelIndex == 14)
                 PlayerPrefs.SetString("level15star", "3");
-            else if (num2 == 15)
+            else if (levelIndex == 15)
                 PlayerPrefs.SetString("level16star", "3");
-            else if (num2 == 16)
+            else if (levelIndex == 16)
                 PlayerPrefs.SetString("level17star", "3");
-            else if (num2 == 17)
+            else if (levelIndex == 17)
                 PlayerPrefs.SetString("level18star", "3");
-            else if (num2 == 18)
+            else if (levelIndex == 18)
                 PlayerPrefs.SetString("level19star", "3");
-            else if (num2 == 19)
+            else if (levelIndex == 19)
                 PlayerPrefs.SetString("level20star", "3");
-            else if (num2 == 20)
+            else if (levelIndex == 20)
                 PlayerPrefs.SetString("level21star", "3");
-            else if (num2 == 21)
+            else if (levelIndex == 21)
                 PlayerPrefs.SetString("level22star", "3");
-            else if (num2 == 22)
+            else if (levelIndex == 22)
                 PlayerPrefs.SetString("level23star", "3");
-            else if (num2 == 23)
+            else if (levelIndex == 23)
                 PlayerPrefs.SetString("level24star", "3");
-            else if (num2 == 24)
+            else if (levelIndex == 24)
                 PlayerPrefs.SetString("level25star", "3");
-            else if (num2 == 25)
+            else if (levelIndex == 25)
                 PlayerPrefs.SetString("level26star", "3");
-            else if (num2 == 26)
+            else if (levelIndex == 26)
                 PlayerPrefs.SetString("level27star", "3");
             // The texture must sit in a Resources folder under this exact name. If it is not
             // found, the "as" cast leaves the texture null.
             starsResult.texture = Resources.Load("Stars_3") as Texture;
-            string s = "eng";
-            if (s == "eng")
+            string language = "eng";
+            if (language == "eng")
                 resultLabel.text = "Excellent!";
-            else if (s == "tr")
+            else if (language == "tr")
                 resultLabel.text = "Mukemmel!";
-            else if (s == "ru")
+            else if (language == "ru")
                 resultLabel.text = "отлично!";
-            else if (s == "alman")
+            else if (language == "alman")
                 resultLabel.text = "ausgezeichnet!";
         }
         else if (time >= timeFor2Stars)
         {
             // Same mapping as the three-star branch: id N saves "levelNstar" with "2".
-            int num3 = num - 1;
-            if (num3 == 0)
+            int levelIndex = levelId - 1;
+            if (levelIndex == 0)
                 PlayerPrefs.SetString("level1star", "2");
-            else if (num3 == 1)
+            else if (levelIndex == 1)
                 PlayerPrefs.SetString("level2star", "2");
-            else if (num3 == 2)
+            else if (levelIndex == 2)
                 PlayerPrefs.SetString("level3star", "2");
-            else if (num3 == 3)
+            else if (levelIndex == 3)
                 PlayerPrefs.SetString("level4star", "2");
-            else if (num3 == 4)
+            else if (levelIndex == 4)
                 PlayerPrefs.SetString("level5star", "2");
-            else if (num3 == 5)
+            else if (levelIndex == 5)
                 PlayerPrefs.SetString("level6star", "2");
-            else if (num3 == 6)
+            else if (levelIndex == 6)
                 PlayerPrefs.SetString("level7star", "2");
-            else if (num3 == 7)
+            else if (levelIndex == 7)
                 PlayerPrefs.SetString("level8star", "2");
-            else if (num3 == 8)
+            else if (levelIndex == 8)
                 PlayerPrefs.SetString("level9star", "2");
-            else if (num3 == 9)
+            else if (levelIndex == 9)
                 PlayerPrefs.SetString("level10star", "2");
-            else if (num3 == 10)
+            else if (levelIndex == 10)
                 PlayerPrefs.SetString("level11star", "2");
-            else if (num3 == 11)
+            else if (levelIndex == 11)
                 PlayerPrefs.SetString("level12star", "2");
-            else if (num3 == 12)
+            else if (levelIndex == 12)
                 PlayerPrefs.SetString("level13star", "2");
-            else if (num3 == 13)
+            else if (levelIndex == 13)
                 PlayerPrefs.SetString("level14star", "2");
-            else if (num3 == 14)
+            else if (levelIndex == 14)
                 PlayerPrefs.SetString("level15star", "2");
-            else if (num3 == 15)
+            else if (levelIndex == 15)
                 PlayerPrefs.SetString("level16star", "2");
-            else if (num3 == 16)
+            else if (levelIndex == 16)
                 PlayerPrefs.SetString("level17star", "2");
-            else if (num3 == 17)
+            else if (levelIndex == 17)
                 PlayerPrefs.SetString("level18star", "2");
-            else if (num3 == 18)
+            else if (levelIndex == 18)
                 PlayerPrefs.SetString("level19star", "2");
-            else if (num3 == 19)
+            else if (levelIndex == 19)
                 PlayerPrefs.SetString("level20star", "2");
-            else if (num3 == 20)
+            else if (levelIndex == 20)
                 PlayerPrefs.SetString("level21star", "2");
-            else if (num3 == 21)
+            else if (levelIndex == 21)
                 PlayerPrefs.SetString("level22star", "2");
-            else if (num3 == 22)
+            else if (levelIndex == 22)
                 PlayerPrefs.SetString("level23star", "2");
-            else if (num3 == 23)
+            else if (levelIndex == 23)
                 PlayerPrefs.SetString("level24star", "2");
-            else if (num3 == 24)
+            else if (levelIndex == 24)
                 PlayerPrefs.SetString("level25star", "2");
-            else if (num3 == 25)
+            else if (levelIndex == 25)
                 PlayerPrefs.SetString("level26star", "2");
-            else if (num3 == 26)
+            else if (levelIndex == 26)
                 PlayerPrefs.SetString("level27star", "2");
             starsResult.texture = Resources.Load("Stars_2") as Texture;
-            string s2 = "eng";
-            if (s2 == "eng")
+            string language = "eng";
+            if (language == "eng")
                 resultLabel.text = "Good job!";
-            else if (s2 == "tr")
+            else if (language == "tr")
                 resultLabel.text = "Guzel! Fena degil";
-            else if (s2 == "ru")
+            else if (language == "ru")
                 resultLabel.text = "Хорошая работа!";
-            else if (s2 == "alman")
+            else if (language == "alman")
                 resultLabel.text = "Good job!";
         }
         else
         {
             // Same mapping again, saving "1". A win always stores at least one star, and each win
             // overwrites the last rating even if it was higher.
-            int num4 = num - 1;
-            if (num4 == 0)
+            int levelIndex = levelId - 1;
+            if (levelIndex == 0)
                 PlayerPrefs.SetString("level1star", "1");
-            else if (num4 == 1)
+            else if (levelIndex == 1)
                 PlayerPrefs.SetString("level2star", "1");
-            else if (num4 == 2)
+            else if (levelIndex == 2)
                 PlayerPrefs.SetString("level3star", "1");
-            else if (num4 == 3)
+            else if (levelIndex == 3)
                 PlayerPrefs.SetString("level4star", "1");
-            else if (num4 == 4)
+            else if (levelIndex == 4)
                 PlayerPrefs.SetString("level5star", "1");
-            else if (num4 == 5)
+            else if (levelIndex == 5)
                 PlayerPrefs.SetString("level6star", "1");
-            else if (num4 == 6)
+            else if (levelIndex == 6)
                 PlayerPrefs.SetString("level7star", "1");
-            else if (num4 == 7)
+            else if (levelIndex == 7)
                 PlayerPrefs.SetString("level8star", "1");
-            else if (num4 == 8)
+            else if (levelIndex == 8)
                 PlayerPrefs.SetString("level9star", "1");
-            else if (num4 == 9)
+            else if (levelIndex == 9)
                 PlayerPrefs.SetString("level10star", "1");
-            else if (num4 == 10)
+            else if (levelIndex == 10)
                 PlayerPrefs.SetString("level11star", "1");
-            else if (num4 == 11)
+            else if (levelIndex == 11)
                 PlayerPrefs.SetString("level12star", "1");
-            else if (num4 == 12)
+            else if (levelIndex == 12)
                 PlayerPrefs.SetString("level13star", "1");
-            else if (num4 == 13)
+            else if (levelIndex == 13)
                 PlayerPrefs.SetString("level14star", "1");
-            else if (num4 == 14)
+            else if (levelIndex == 14)
                 PlayerPrefs.SetString("level15star", "1");
-            else if (num4 == 15)
+            else if (levelIndex == 15)
                 PlayerPrefs.SetString("level16star", "1");
-            else if (num4 == 16)
+            else if (levelIndex == 16)
                 PlayerPrefs.SetString("level17star", "1");
-            else if (num4 == 17)
+            else if (levelIndex == 17)
                 PlayerPrefs.SetString("level18star", "1");
-            else if (num4 == 18)
+            else if (levelIndex == 18)
                 PlayerPrefs.SetString("level19star", "1");
-            else if (num4 == 19)
+            else if (levelIndex == 19)
                 PlayerPrefs.SetString("level20star", "1");
-            else if (num4 == 20)
+            else if (levelIndex == 20)
                 PlayerPrefs.SetString("level21star", "1");
-            else if (num4 == 21)
+            else if (levelIndex == 21)
                 PlayerPrefs.SetString("level22star", "1");
-            else if (num4 == 22)
+            else if (levelIndex == 22)
                 PlayerPrefs.SetString("level23star", "1");
-            else if (num4 == 23)
+            else if (levelIndex == 23)
                 PlayerPrefs.SetString("level24star", "1");
-            else if (num4 == 24)
+            else if (levelIndex == 24)
                 PlayerPrefs.SetString("level25star", "1");
-            else if (num4 == 25)
+            else if (levelIndex == 25)
                 PlayerPrefs.SetString("level26star", "1");
-            else if (num4 == 26)
+            else if (levelIndex == 26)
                 PlayerPrefs.SetString("level27star", "1");
             starsResult.texture = Resources.Load("Stars_1") as Texture;
-            string s3 = "eng";
-            if (s3 == "eng")
+            string language = "eng";
+            if (language == "eng")
                 resultLabel.text = "Could be better..";
-            else if (s3 == "tr")
+            else if (language == "tr")
                 resultLabel.text = "Daha iyisini yapabilirsiniz...";
-            else if (s3 == "ru")
+            else if (language == "ru")
                 resultLabel.text = "Могло быть лучше ..";
-            else if (s3 == "alman")
+            else if (language == "alman")
                 resultLabel.text = "Konnte besser sein ...";
         }
         // nextLevel - 1 equals the current id, so this is true when the player has just won the
@@ -315,158 +307,158 @@ public class LevelManager : MonoBehaviour
         if (nextLevel - 1 == GameManager.totalLevels)
         {
             // Replaces the star message set above. The star image stays as chosen.
-            string s4 = "eng";
-            if (s4 == "eng")
+            string language = "eng";
+            if (language == "eng")
                 resultLabel.text = "Congratulations! You've unlocked all levels";
-            else if (s4 == "tr")
+            else if (language == "tr")
                 resultLabel.text = "Tebrikler! Tum leveleri bitirdiniz.";
-            else if (s4 == "ru")
+            else if (language == "ru")
                 resultLabel.text = "Поздравляем! Вы открыли все уровни";
-            else if (s4 == "alman")
+            else if (language == "alman")
                 resultLabel.text = "Gratulation!Sie haben alle Ebenen freigeschaltet";
             // There is no next level to go to. The early return also skips the unlock step below.
             GUIButtonNextLevel.SetActive(false);
             Debug.Log(0);
             return;
         }
-        // num5 equals the current id, so winning level 5 unlocks "level6". Only ids 0 to 26 unlock
-        // anything, and none of these branches can also match the last level, because that case
-        // has already returned.
-        int num5 = nextLevel - 1;
-        if (num5 == 0)
+        // nextLevelIndex is the next level's id minus one, which is the current id, so winning
+        // level 5 unlocks "level6". Only ids 0 to 26 unlock anything, and none of these branches can
+        // also match the last level, because that case has already returned.
+        int nextLevelIndex = nextLevel - 1;
+        if (nextLevelIndex == 0)
         {
             PlayerPrefs.SetString("level1", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 1)
+        if (nextLevelIndex == 1)
         {
             PlayerPrefs.SetString("level2", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 2)
+        if (nextLevelIndex == 2)
         {
             PlayerPrefs.SetString("level3", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 3)
+        if (nextLevelIndex == 3)
         {
             PlayerPrefs.SetString("level4", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 4)
+        if (nextLevelIndex == 4)
         {
             PlayerPrefs.SetString("level5", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 5)
+        if (nextLevelIndex == 5)
         {
             PlayerPrefs.SetString("level6", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 6)
+        if (nextLevelIndex == 6)
         {
             PlayerPrefs.SetString("level7", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 7)
+        if (nextLevelIndex == 7)
         {
             PlayerPrefs.SetString("level8", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 8)
+        if (nextLevelIndex == 8)
         {
             PlayerPrefs.SetString("level9", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 9)
+        if (nextLevelIndex == 9)
         {
             PlayerPrefs.SetString("level10", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 10)
+        if (nextLevelIndex == 10)
         {
             PlayerPrefs.SetString("level11", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 11)
+        if (nextLevelIndex == 11)
         {
             PlayerPrefs.SetString("level12", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 12)
+        if (nextLevelIndex == 12)
         {
             PlayerPrefs.SetString("level13", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 13)
+        if (nextLevelIndex == 13)
         {
             PlayerPrefs.SetString("level14", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 14)
+        if (nextLevelIndex == 14)
         {
             PlayerPrefs.SetString("level15", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 15)
+        if (nextLevelIndex == 15)
         {
             PlayerPrefs.SetString("level16", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 16)
+        if (nextLevelIndex == 16)
         {
             PlayerPrefs.SetString("level17", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 17)
+        if (nextLevelIndex == 17)
         {
             PlayerPrefs.SetString("level18", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 18)
+        if (nextLevelIndex == 18)
         {
             PlayerPrefs.SetString("level19", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 19)
+        if (nextLevelIndex == 19)
         {
             PlayerPrefs.SetString("level20", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 20)
+        if (nextLevelIndex == 20)
         {
             PlayerPrefs.SetString("level21", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 21)
+        if (nextLevelIndex == 21)
         {
             PlayerPrefs.SetString("level22", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 22)
+        if (nextLevelIndex == 22)
         {
             PlayerPrefs.SetString("level23", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 23)
+        if (nextLevelIndex == 23)
         {
             PlayerPrefs.SetString("level24", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 24)
+        if (nextLevelIndex == 24)
         {
             PlayerPrefs.SetString("level25", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 25)
+        if (nextLevelIndex == 25)
         {
             PlayerPrefs.SetString("level26", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
-        if (num5 == 26)
+        if (nextLevelIndex == 26)
         {
             PlayerPrefs.SetString("level27", "unlocked");
-            Debug.Log(num5);
+            Debug.Log(nextLevelIndex);
         }
     }
 
@@ -527,6 +519,6 @@ public class LevelManager : MonoBehaviour
         // Returns the text between the first and second underscore: "Level_12" gives "12". A name
         // with no underscore throws, and text that is not a number makes the int.Parse in Win
         // throw.
-        return name.Split((char)"_"[0])[1];
+        return name.Split('_')[1];
     }
 }
