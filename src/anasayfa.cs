@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 [Serializable]
 public class anasayfa : MonoBehaviour
@@ -17,20 +15,13 @@ public class anasayfa : MonoBehaviour
     public bool durum;
     public int say;
 
-    public anasayfa()
-    {
-    }
-
     public virtual void Update()
     {
         // Touch handling runs only on device builds, so in the editor the buttons do nothing.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            Touch[] touches = Input.touches;
-            int i = 0;
-            for (int length = touches.Length; i < length; i++)
+            foreach (Touch touch in Input.touches)
             {
-                Touch touch = touches[i];
                 if (img_start.HitTest(touch.position) && touch.phase == TouchPhase.Began)
                 {
                     // Runs just before the scene load.
@@ -56,9 +47,5 @@ public class anasayfa : MonoBehaviour
                 }
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

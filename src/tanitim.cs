@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Promotional overlay that hides the menu elements until it is dismissed, either by tapping the
@@ -14,13 +12,8 @@ public class tanitim : MonoBehaviour
     public GUITexture tanitimTexture;
     public GUITexture dokunTexture;
     public GameObject elemanlar;
-    public int goster;
+    public int goster = 1;
     public int gizle;
-
-    public tanitim()
-    {
-        goster = 1;
-    }
 
     public virtual void Start()
     {
@@ -40,14 +33,12 @@ public class tanitim : MonoBehaviour
             tanitimTexture.pixelInset = pixelInset;
 
             // Centres the overlay horizontally; y is then lowered by a further 10 px below centre.
-            float x = (Screen.width - tanitimTexture.pixelInset.width) / 2f;
             pixelInset = tanitimTexture.pixelInset;
-            pixelInset.x = x;
+            pixelInset.x = (Screen.width - tanitimTexture.pixelInset.width) / 2f;
             tanitimTexture.pixelInset = pixelInset;
 
-            float y = (Screen.height - tanitimTexture.pixelInset.height) / 2f - 10f;
             pixelInset = tanitimTexture.pixelInset;
-            pixelInset.y = y;
+            pixelInset.y = (Screen.height - tanitimTexture.pixelInset.height) / 2f - 10f;
             tanitimTexture.pixelInset = pixelInset;
 
             pixelInset = dokunTexture.pixelInset;
@@ -60,14 +51,12 @@ public class tanitim : MonoBehaviour
 
             // Positioned from tanitimTexture's size, so dokunTexture shares its top-left corner
             // while being narrower.
-            float x2 = (Screen.width - tanitimTexture.pixelInset.width) / 2f;
             pixelInset = dokunTexture.pixelInset;
-            pixelInset.x = x2;
+            pixelInset.x = (Screen.width - tanitimTexture.pixelInset.width) / 2f;
             dokunTexture.pixelInset = pixelInset;
 
-            float y2 = (Screen.height - tanitimTexture.pixelInset.height) / 2f - 10f;
             pixelInset = dokunTexture.pixelInset;
-            pixelInset.y = y2;
+            pixelInset.y = (Screen.height - tanitimTexture.pixelInset.height) / 2f - 10f;
             dokunTexture.pixelInset = pixelInset;
         }
         else
@@ -83,16 +72,12 @@ public class tanitim : MonoBehaviour
     {
         // The preference key defaults to 1 when unset, so the overlay reacts to taps until the key
         // is saved as something other than 1.
-        int num = PlayerPrefs.GetInt("grgr42", 1);
-        if (num == 1 && goster == 1)
+        if (PlayerPrefs.GetInt("grgr42", 1) == 1 && goster == 1)
         {
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                Touch[] touches = Input.touches;
-                int i = 0;
-                for (int length = touches.Length; i < length; i++)
+                foreach (Touch touch in Input.touches)
                 {
-                    Touch touch = touches[i];
                     // Only a touch that begins inside the overlay counts, so a finger dragged onto
                     // it does nothing.
                     if (dokunTexture.HitTest(touch.position) && touch.phase == TouchPhase.Began)
@@ -127,9 +112,5 @@ public class tanitim : MonoBehaviour
                 goster = 2;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -226,11 +226,6 @@ namespace UnityEngine
         }
     }
 
-    // Only for the scripts' using alias.
-    public static class Random
-    {
-    }
-
     /// <summary>
     /// Not a Unity API: the host starts a scene, adds scripts to it, then plays frames.
     /// </summary>
